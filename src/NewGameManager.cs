@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class NewGameManager : MonoBehaviour
+{
+
+	// Use this for initialization
+	void Start ()
+	{
+	
+	}
+	
+
+}

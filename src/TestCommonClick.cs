@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class TestCommonClick : MonoBehaviour {
+
+	public void CommonClickTest()
+	{
+		if(SevenDebug.DEBUG)
+			Debug.Log("Im clicked");
+	}
+}
