@@ -1,6 +1,7 @@
 using System.Collections;
 using UnityEngine;
 using Newtonsoft.Json;
+using SevenSecurityUtil;
 
 /// <summary>
 /// This class stores global data accessible from all scripts
@@ -19,6 +20,7 @@ public class PlayerManager : MonoBehaviour
 	#region Player
 	public GameObject mPlayer;
 	public SevenPlayer mSevenPlayer;
+	public WarriorScript heroscript;
 
 	public GameObject shockwavePrefab;
 	public GameObject shockwaveTarget;

@@ -36,6 +36,9 @@ public class PlayerSpawnData : MonoBehaviour
                 PlayerManager.use.playerData = pM;
 
                 GameObject p = (GameObject)Instantiate(prefab[0], transform.position, transform.rotation);
+                PlayerManager.use.mPlayer = p;
+                PlayerManager.use.mSevenPlayer = p.GetComponent<SevenPlayer>();
+                PlayerManager.use.heroscript = p.GetComponent<WarriorScript>();
 
 				//Check if tutorial
 				if(isTutorial){

@@ -5,6 +5,7 @@ using System.Xml;
 using System.IO;
 using Newtonsoft.Json;
 using System.Text;
+using SevenSecurityUtil;
 
 public class QuestProgressManager : MonoBehaviour
 {

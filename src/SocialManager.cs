@@ -45,6 +45,7 @@ public class SocialManager : MonoBehaviour
 	}
 	public void Logout()
 	{
+		PlayGamesPlatform.Instance.SignOut();
 	}
 
 	public void IncrementAchievement(string achievement_id, float steps, System.Action<bool> cb)

@@ -12,7 +12,7 @@ public class UIQualitySettingsManager : MonoBehaviour {
 	void Start () 
     {
         qualitySettingsPopupList.items = new List<string>();
-        qualitySettingsCurrentLevel = QualitySettings.GetQualityLevel()-1;
+        qualitySettingsCurrentLevel = QualitySettings.GetQualityLevel();
 
         if (SevenDebug.DEBUG)
             Debug.Log("Current Level: " + qualitySettingsCurrentLevel);
@@ -33,7 +33,7 @@ public class UIQualitySettingsManager : MonoBehaviour {
             if (qualitySettingsPopupList.value != qualitySettingsPopupList.items[qualitySettingsCurrentLevel])
             {
                 qualitySettingsCurrentLevel = getCurrentQualitySettingIndex(qualitySettingsPopupList.value);
-                QualitySettings.SetQualityLevel(qualitySettingsCurrentLevel+1,false);
+                QualitySettings.SetQualityLevel(qualitySettingsCurrentLevel,false);
             }
         }
     }

@@ -37,7 +37,7 @@ public class UISkillTreeManager : MonoBehaviour {
 				if(isEquipedSameSlot(skillId, currTalentSlotSelected))
 				{
 
-					GlobalScript.use.heroscript.mHeroSkills[currTalentSlotSelected] = -1;
+					PlayerManager.use.heroscript.mHeroSkills[currTalentSlotSelected] = -1;
 
 					skill = new Skill();
 					skill.skill_name = "Choose Skill";
@@ -47,7 +47,7 @@ public class UISkillTreeManager : MonoBehaviour {
 			}
 			else
 			{
-				GlobalScript.use.heroscript.mHeroSkills[currTalentSlotSelected] = skillId;
+				PlayerManager.use.heroscript.mHeroSkills[currTalentSlotSelected] = skillId;
 				PopulateTalentData(currTalentSlotSelected, skill);
 			}
 
@@ -73,7 +73,7 @@ public class UISkillTreeManager : MonoBehaviour {
 
 	void InitSkillTreeManager()
 	{
-		int[] mHeroSkills = GlobalScript.use.heroscript.mHeroSkills;
+		int[] mHeroSkills = PlayerManager.use.heroscript.mHeroSkills;
 
 		for(int i = 0; i < mHeroSkills.Length; i++)
 		{
@@ -144,7 +144,7 @@ public class UISkillTreeManager : MonoBehaviour {
 
 	bool isCurrentlyEquiped(int skill_id)
 	{
-		int[] mHeroSkills = GlobalScript.use.heroscript.mHeroSkills;
+		int[] mHeroSkills = PlayerManager.use.heroscript.mHeroSkills;
 		for(int i = 0; i < mHeroSkills.Length; i++)
 		{
 			if(mHeroSkills[i] == skill_id)
@@ -158,7 +158,7 @@ public class UISkillTreeManager : MonoBehaviour {
 
 	bool isEquipedSameSlot(int skill_id, int slot_id)
 	{
-		int[] mHeroSkills = GlobalScript.use.heroscript.mHeroSkills;
+		int[] mHeroSkills = PlayerManager.use.heroscript.mHeroSkills;
 		for(int i = 0; i < mHeroSkills.Length; i++)
 		{
 			if((mHeroSkills[i] == skill_id) && (i == slot_id) )

@@ -36,6 +36,26 @@ public class UIStatsScript : MonoBehaviour {
 
 
 	public void UpdateStatsPage () {
+		SevenPlayerStats stats = heroStats.stats;
+
+		lblName.text = stats.name;
+
+		lblStr.text = stats.str.ToString();
+		lblVit.text = stats.vit.ToString();
+		lblDex.text = stats.dex.ToString();
+		lblInt.text = stats.intel.ToString();
+		lblLuk.text = stats.luk.ToString();
+
+		lblExp.text = stats.exp.ToString();
+		lblExpToUp.text = stats.expToNextLevel.ToString();
+		lblHP.text = stats.hp.ToString();
+		lblLvl.text = stats.level.ToString();
+
+		lblDamage.text = stats.damage.ToString();
+		lblCritical.text = stats.critical.ToString();
+		lblHit.text = stats.hit.ToString();
+		lblDodge.text = stats.dodge.ToString();
+		lblDef.text = stats.def.ToString();
 	}
 
 	void Start()

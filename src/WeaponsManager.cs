@@ -119,9 +119,8 @@ public class WeaponsManager : MonoBehaviour {
 			case 0:
 				thebag = urand.ShuffleBag(wshufflebag);
 				
-				// ww is both the saved collection id and the WeaponList index in rewardsSequence,
-				// so WeaponList must cover every drawn value plus one.
-				int ww = (int)(thebag.Next() + 1f);
+				// ww is both the saved collection id and the WeaponList index in rewardsSequence.
+				int ww = (int)thebag.Next();
 
 				// If the collection is null, nothing is saved but the chest sequence still plays.
 				if (SceneManager.instance.playerData.collected_weapons != null && !SceneManager.instance.IsInPlayerWeaponsCollection(ww))

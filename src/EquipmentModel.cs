@@ -1,0 +1,6 @@
+public class EquipmentModel
+{
+	public int id;
+	public string Name;
+	public string resourceName;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class FauxGravityBody : MonoBehaviour
+{
+	public FauxGravityAttractor m_Attractor;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class InvItemHandler : MonoBehaviour
+{
+	public Equipment equipment;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// Added to the hero in the tutorial by PlayerSpawnData.
+public class PlayerMovementTutorialControl : MonoBehaviour
+{
+}
