@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// A boss that teleports every teleportInterval seconds after a charge, unless a hero's particle
-/// cancels it, and takes the heroes' "ApplyDamage".
+/// A boss that teleports every teleportInterval seconds after a charge, unless a particle in its
+/// teleport bounds cancels it, and takes the hero's "ApplyDamage".
 /// </summary>
 public class EnemyBossAI : MonoBehaviour
 {
