@@ -6,14 +6,10 @@ public static class AdColony
 	public delegate void V4VCResultDelegate(bool success, string name, int amount);
 
 	public static V4VCResultDelegate OnV4VCResult;
-	public static string store;
-	public static string appId;
 	public static List<string> zones = new List<string>();
 
 	public static void Configure(string store, string appId, params string[] zones)
 	{
-		AdColony.store = store;
-		AdColony.appId = appId;
 		AdColony.zones = new List<string>(zones);
 	}
 

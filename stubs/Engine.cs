@@ -38,8 +38,6 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Scene.Clone(original, position, rotation); }
 
-		public static T Instantiate<T>(T original) where T : Object { return (T)Scene.Clone(original, null, null); }
-
 		public static void Destroy(Object obj)
 		{
 			if (obj)
@@ -81,10 +79,6 @@ namespace UnityEngine
 		public Transform transform { get; }
 
 		public GameObject gameObject { get { return this; } }
-
-		public GameObject() : this("New Game Object")
-		{
-		}
 
 		public GameObject(string name)
 		{
@@ -261,8 +255,6 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (wait is Coroutine c)
-					return c.done;
 				if (wait is AsyncOperation op)
 					return op.isDone;
 				return Scene.frame > frame && Time.time >= waitUntil;

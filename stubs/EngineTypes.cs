@@ -74,7 +74,6 @@ namespace UnityEngine
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
-		public static Vector3 down { get { return new Vector3(0, -1, 0); } }
 		public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
 		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
 
@@ -161,8 +160,6 @@ namespace UnityEngine
 		/// An int from min up to max, max excluded.
 		/// </summary>
 		public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
-
-		public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
 	}
 
 	/// <summary>
@@ -338,12 +335,11 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public float mass = 1f;
 
 		/// <summary>
 		/// A force over one physics step.
 		/// </summary>
-		public void AddForce(Vector3 force) { velocity += force * (Time.fixedDeltaTime / mass); }
+		public void AddForce(Vector3 force) { velocity += force * Time.fixedDeltaTime; }
 	}
 
 	public class Collider : Component

@@ -32,9 +32,6 @@ namespace Facebook.Unity
 	{
 		public static bool IsInitialized;
 		public static bool IsLoggedIn;
-		public static int activateAppCount;
-		// Kept so a run can report the game hidden or shown.
-		public static HideUnityDelegate onHideUnity;
 
 		class Result : ILoginResult, IShareResult
 		{
@@ -46,14 +43,12 @@ namespace Facebook.Unity
 		public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity, string authResponse)
 		{
 			IsInitialized = true;
-			FB.onHideUnity = onHideUnity;
 			if (onInitComplete != null)
 				onInitComplete();
 		}
 
 		public static void ActivateApp()
 		{
-			activateAppCount++;
 		}
 
 		public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)

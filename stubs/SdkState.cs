@@ -8,13 +8,9 @@ internal static class SdkState
 		UnityEngine.Advertisements.Advertisement.isSupported = true;
 		UnityEngine.Advertisements.Advertisement.isInitialized = false;
 		AdColony.OnV4VCResult = null;
-		AdColony.store = null;
-		AdColony.appId = null;
 		AdColony.zones = new List<string>();
 		Facebook.Unity.FB.IsInitialized = false;
 		Facebook.Unity.FB.IsLoggedIn = false;
-		Facebook.Unity.FB.activateAppCount = 0;
-		Facebook.Unity.FB.onHideUnity = null;
 		Facebook.Unity.AccessToken.CurrentAccessToken = null;
 		GooglePlayGames.PlayGamesPlatform.instance = null;
 		Assets.SimpleAndroidNotifications.NotificationManager.pending.Clear();
