@@ -150,6 +150,8 @@ namespace UnityEngine
 		public static float Abs(float value) { return Math.Abs(value); }
 
 		public static int Min(int a, int b) { return Math.Min(a, b); }
+
+		public static float Clamp01(float value) { return Math.Max(0f, Math.Min(1f, value)); }
 	}
 
 	public static class Random

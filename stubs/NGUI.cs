@@ -1,4 +1,4 @@
-// Plain stand-in for NGUI: only the widgets and members the game's scripts call. Widget data are public fields so Instantiate copies them.
+// Plain stand-in for NGUI: only the widgets and members the game's scripts call. Widget data are public or [SerializeField] fields so Instantiate copies them.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -11,7 +11,14 @@ public class UISprite : MonoBehaviour
 {
 	public string spriteName;
 	public Color color = Color.white;
-	public float fillAmount = 1f;
+	[SerializeField] float mFillAmount = 1f;
+
+	// Kept in 0..1, as NGUI does.
+	public float fillAmount
+	{
+		get { return mFillAmount; }
+		set { mFillAmount = Mathf.Clamp01(value); }
+	}
 }
 
 public class UI2DSprite : MonoBehaviour

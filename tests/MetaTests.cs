@@ -281,7 +281,11 @@ public class MetaTests : EngineTest
 		cooldown.doSomething();
 		EngineHost.Frames(50);
 		Assert.InRange(fill.fillAmount, 0.45f, 0.55f);
-		EngineHost.Frames(56);
+		for (int i = 0; i < 56; i++)
+		{
+			EngineHost.Frames(1);
+			Assert.InRange(fill.fillAmount, 0f, 1f);
+		}
 		Assert.InRange(fill.fillAmount, 0f, 0.1f);
 		EngineHost.Frames(200);
 		Assert.InRange(fill.fillAmount, 0.99f, 1.01f);
