@@ -62,8 +62,9 @@ public class DSNotificationManager : MonoBehaviour
 				// Example: 3 energy missing at 5 minutes each gives 3 * 300 = 900 seconds.
 				timeLeftToRecover = energyToRecover * ((int)SevenConstants.TimeToRegenInMinutes * 60);
 
-				// If the saved stamp is not in the past, nothing is scheduled.
-				if(nowTimeStamp > lastTimeStamp)
+				// If the saved stamp is in the future, nothing is scheduled; a stamp of now leaves
+				// the whole wait.
+				if(nowTimeStamp >= lastTimeStamp)
 				{
 					int timeSinceLastRegen = nowTimeStamp - lastTimeStamp;
 					// Continuing the example, 120 seconds since the last regen leaves 780, and the

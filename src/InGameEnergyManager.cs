@@ -11,6 +11,11 @@ public class InGameEnergyManager : MonoBehaviour
 		Instance = this;
 	}
 
+	void Start()
+	{
+		OnVideoAdRewardsComplete();
+	}
+
 	// Called after a video ad has refilled the energy.
 	public void OnVideoAdRewardsComplete()
 	{

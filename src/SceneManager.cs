@@ -12,8 +12,9 @@ public class SceneManager : PlayerManager
 {
 	public static SceneManager instance;
 
-	// Orb cost of the next upgrade for levels 0..9.
-	public int[] upgradeTable = { 50, 100, 200, 300, 450, 600, 800, 1000, 1300, 1600 };
+	// Orb cost of the next upgrade for levels 0..9; level 10 (MAX) has an entry too, which the
+	// rune gift's share reads.
+	public int[] upgradeTable = { 50, 100, 200, 300, 450, 600, 800, 1000, 1300, 1600, 2000 };
 
 	public UILabel attackOrbLabel;
 	public UILabel defenseOrbLabel;
@@ -43,6 +44,14 @@ public class SceneManager : PlayerManager
 			playerData = JsonConvert.DeserializeObject<PlayerModel>(CommonUtils.Decrypt(jsonEncData));
 			RegenerateEnergy();
 		}
+
+		UpdateRuneQty();
+	}
+
+	// Writes data that the screens marked dirty, such as an upgrade.
+	void Update()
+	{
+		SavePlayerData();
 	}
 
 	static int NowTimeStamp()

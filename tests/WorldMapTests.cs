@@ -82,6 +82,11 @@ public class WorldMapTests : EngineTest
 		s.SavePlayerData();
 		// 3 missing × 300 s less the 120 s since the stamp
 		Assert.InRange(NotificationManager.pending[42].Delay.TotalSeconds, 778, 780);
+
+		// From full energy the stage stamps now: the whole wait of 5 × 300 s is left.
+		s.playerData.energy = 20;
+		s.DeductEnergyAndSave(5);
+		Assert.InRange(NotificationManager.pending[42].Delay.TotalSeconds, 1499, 1500);
 	}
 
 	[Theory]
@@ -94,6 +99,7 @@ public class WorldMapTests : EngineTest
 		InGameEnergyManager e = Add<InGameEnergyManager>("energy", s.transform);
 		e.energyLabel = Add<UILabel>("label", e.transform);
 		AdAndRewardsManager ads = Gift(new[] { 0, 0, 0, 1 }).rewardsManager;
+		Assert.Equal("3/20", e.energyLabel.text);
 
 		ads.ShowEnergyRefillAd();
 		Assert.Equal(SevenConstants.MAX_ENERGY_ALLOWED, SavedPlayer().energy);
@@ -135,6 +141,7 @@ public class WorldMapTests : EngineTest
 	public void GiftBoxRunesByLevelAndPotion()
 	{
 		PlayerModel p = WorldMap().playerData;
+		Assert.Equal("0", SceneManager.instance.runesLabel.text);
 		WeaponsManager w = Gift(new[] { 0, 1 });
 		// Random picks the orb: draw until each has had its share.
 		Func<int> draws = () =>
@@ -148,10 +155,10 @@ public class WorldMapTests : EngineTest
 		int n = draws();
 		PlayerModel m = SavedPlayer();
 		Assert.Equal(50 * n, m.attackOrb + m.defenseOrb + m.healthOrb);
-		p.weaponLevel = p.armorLevel = p.healthLevel = 4;
+		p.weaponLevel = p.armorLevel = p.healthLevel = 10;
 		n = draws();
 		m = SavedPlayer();
-		Assert.Equal(450 / 6 * n, m.attackOrb + m.defenseOrb + m.healthOrb);
+		Assert.Equal(2000 / 6 * n, m.attackOrb + m.defenseOrb + m.healthOrb);
 
 		Gift(new[] { 0, 0, 1 }).GenerateRandomWeaponDrop();
 		Gift(new[] { 0, 0, 0, 1 }).GenerateRandomWeaponDrop();
@@ -190,6 +197,8 @@ public class WorldMapTests : EngineTest
 		Assert.Equal(new[] { 3, 50 }, new[] { p.weaponLevel, p.attackOrb });
 		Assert.Equal("bar_upgrade_attack", u.upgradeBars[2].spriteName);
 		Assert.Equal("300", u.upgradeCostLabel.text);
+		Run(0.1f);
+		Assert.Equal(new[] { 3, 50 }, new[] { SavedPlayer().weaponLevel, SavedPlayer().attackOrb });
 		Dictionary<string, double> a = PlayGamesPlatform.Instance.achievements;
 		Assert.Equal(100.0, a["YOUR_ACHIEVEMENT_ID_FIRST_UPGRADE"]);
 		Assert.Equal(100.0, a["YOUR_ACHIEVEMENT_ID_ATTACK_LEVEL_3"]);
@@ -200,6 +209,8 @@ public class WorldMapTests : EngineTest
 		Assert.Equal(new[] { 10, 0 }, new[] { p.weaponLevel, p.attackOrb });
 		Assert.Equal("MAX", u.upgradeCostLabel.text);
 		Assert.False(b.isEnabled);
+		u.OnUpgradeStat();
+		Assert.Equal(10, p.weaponLevel);
 	}
 
 	static StageSelectItem Stage(string name, int energy)
