@@ -39,6 +39,7 @@ public class RatingHelper : MonoBehaviour {
 		if(socialManager)
 			socialManager.analyticsManager.LogEvent("Rate","Remind Later","Rate Playstore");
 		playCount = 1;
+		canPlay = false;
 		PlayerPrefs.SetInt(KEY_PLAY_AFTER_5_SUCCESS, playCount);
 		gameObject.SetActive(false);
 	}
@@ -48,9 +49,10 @@ public class RatingHelper : MonoBehaviour {
 		if(socialManager)
 			socialManager.analyticsManager.LogEvent("Rate","Rate Us","Rate Playstore");
 		PlayerPrefs.SetInt(KEY_PLAYER_HAS_RATED,1);
+		hasRated = true;
 		string url = ANDROID_LINK;
-
-		    url = ANDROID_LINK;
+		if(Application.platform == RuntimePlatform.IPhonePlayer)
+			url = IOS_LINK;
 		Application.OpenURL(url);
 		gameObject.SetActive(false);
 	}
@@ -75,6 +77,7 @@ public class RatingHelper : MonoBehaviour {
 		else
 		{
 			playCount++;
+			canPlay = playCount==5?true:false;
 			PlayerPrefs.SetInt(KEY_PLAY_AFTER_5_SUCCESS, playCount);
 		}
 	}

@@ -296,6 +296,7 @@ namespace UnityEngine
 	{
 		public static readonly List<string> log = new List<string>();
 		public static readonly List<string> openedURLs = new List<string>();
+		public static RuntimePlatform platform;
 
 		/// <summary>
 		/// Clears the scene, the engine's state and the SDK stand-ins', and keeps PlayerPrefs and saves under persistentDataPath.
@@ -323,6 +324,7 @@ namespace UnityEngine
 			Application.loadedLevelName = "";
 			PlayerPrefs.Reload();
 			QualitySettings.level = 3;
+			platform = RuntimePlatform.Android;
 			AudioListener.volume = 1f;
 			Social.Active = new SocialPlatforms.Local();
 			SdkState.Reset();

@@ -219,6 +219,8 @@ namespace UnityEngine
 
 		public static string loadedLevelName { get; internal set; } = "";
 
+		public static RuntimePlatform platform { get { return EngineHost.platform; } }
+
 		public static void OpenURL(string url)
 		{
 			EngineHost.openedURLs.Add(url);
@@ -272,6 +274,12 @@ namespace UnityEngine
 		internal static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
 
 		public static Object Load(string path) { return assets.TryGetValue(path, out Object asset) ? asset : null; }
+	}
+
+	public enum RuntimePlatform
+	{
+		Android,
+		IPhonePlayer
 	}
 
 	public static class QualitySettings

@@ -131,11 +131,23 @@ public class MetaTests : EngineTest
 		Assert.False(Rating(4).bgOverlay.activeSelf);
 		r = Rating(1);
 		Assert.True(r.bgOverlay.activeSelf);
+		r.remindMeLater();
+		r.bgOverlay.SetActive(false);
+		r.ShowRatingDialog(null);
+		Assert.False(r.bgOverlay.activeSelf);
+		r = Rating(4);
+		Assert.True(r.bgOverlay.activeSelf);
 
 		r.onRateUsPressed();
 		Assert.Equal(new[] { r.ANDROID_LINK }, EngineHost.openedURLs);
 		Assert.False(r.gameObject.activeSelf);
+		r.bgOverlay.SetActive(false);
+		r.ShowRatingDialog(null);
+		Assert.False(r.bgOverlay.activeSelf);
 		Assert.False(Rating(1).bgOverlay.activeSelf);
+		EngineHost.platform = RuntimePlatform.IPhonePlayer;
+		r.onRateUsPressed();
+		Assert.Equal(new[] { r.ANDROID_LINK, r.IOS_LINK }, EngineHost.openedURLs);
 	}
 
 	[Fact]
