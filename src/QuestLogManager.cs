@@ -60,6 +60,8 @@ public class QuestLogManager : MonoBehaviour
 						Transform objIscompleted = itemGO.transform.Find ("labelCompleted");
 						if (qpvo.is_completed) {
 							objIscompleted.gameObject.SetActive (true);
+						} else {
+							objIscompleted.gameObject.SetActive (false);
 						}
 
 						UILabel lblTitleComponent = lblTitle.GetComponent<UILabel> ();

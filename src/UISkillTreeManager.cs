@@ -29,7 +29,7 @@ public class UISkillTreeManager : MonoBehaviour {
 	public void UpdateEquipedHeroTalents(int skillId)
 	{
 		Skill skill = getSkillById(skillId);
-		if(skill != null)
+		if(skill != null && currTalentSlotSelected != -1)
 		{
 			bool isEquiped = isCurrentlyEquiped(skillId);
 			if(isEquiped)
