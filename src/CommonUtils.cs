@@ -48,7 +48,7 @@ namespace SevenSecurityUtil
 		public static void SaveQuestProgress(QuestProgressContainer container, string folder, int saveSlot)
 		{
 			XmlDocument doc = new XmlDocument();
-			doc.LoadXml(container.Save2());
+			doc.LoadXml(container.SaveToText());
 			XmlElement root = doc.DocumentElement;
 			root.InnerText = Encrypt(root.InnerXml);
 			doc.Save(Path.Combine(folder, "_qpp11alskdjfSA39_2.dat"));

@@ -150,7 +150,7 @@ public class QuestLogManager : MonoBehaviour
 
 			string rewardsString = "Reward(s): ";
 			for (int i = 0; i < qVO.rewards_list.Count; i++) {
-				switch ((int)qVO.rewards_list [i].item_type) {
+				switch (qVO.rewards_list [i].item_type) {
 				case 9998:
 					rewardsString += qVO.rewards_list [i].qty + " EXP ";
 					break;

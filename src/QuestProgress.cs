@@ -20,7 +20,7 @@ public class QuestProgressManager : MonoBehaviour
 	//After login or after any logic that updates quests to do, refresh this to update the look ups
 	public List<QuestVO> questTodoList;
 
-	string strOutput1;
+	string strOutput;
 
 	void Start ()
 	{
@@ -56,13 +56,13 @@ public class QuestProgressManager : MonoBehaviour
 
 			qpc = QuestProgressContainer.LoadFromText (doc.OuterXml);
 
-		strOutput1 = string.Empty;
-		strOutput1 += "Reading quest progress data.\n";
+		strOutput = string.Empty;
+		strOutput += "Reading quest progress data.\n";
 		foreach (QuestProgressVO qpvo in qpc.questProgress) {
-			strOutput1 += "ID: " + qpvo.quest_id + " : " + qpvo.is_completed + "\n";	
+			strOutput += "ID: " + qpvo.quest_id + " : " + qpvo.is_completed + "\n";	
 		}
 		if (SevenDebug.DEBUG) {
-			Debug.Log (strOutput1);
+			Debug.Log (strOutput);
 		}
 		}
 	}
@@ -95,12 +95,12 @@ public class QuestProgressManager : MonoBehaviour
 					Debug.Log ("Adding new quest.?");
 				}
 
-				QuestProgressVO bar = new QuestProgressVO ();
-				bar.quest_id = data.id;
-				bar.is_completed = false;
-				bar.req_qty = data.req_qty;
-				bar.collected_qty = 0;
-				qpc.questProgress.Add (bar);
+				QuestProgressVO qpvo = new QuestProgressVO ();
+				qpvo.quest_id = data.id;
+				qpvo.is_completed = false;
+				qpvo.req_qty = data.req_qty;
+				qpvo.collected_qty = 0;
+				qpc.questProgress.Add (qpvo);
 
 
 			}
@@ -164,7 +164,6 @@ public class QuestProgressManager : MonoBehaviour
 	
 	void onQuestComplete (QuestVO questData)
 	{
-		QuestProgressVO qPVO = null;
 		for (int i = 0; i < qpc.questProgress.Count; i++) {
 			if (questData.id == qpc.questProgress [i].quest_id) {
 				qpc.questProgress [i].isClaimedReward = true;
@@ -193,7 +192,7 @@ public class QuestProgressContainer
 		}
 	}
 
-	public string Save2 ()
+	public string SaveToText ()
 	{
 
 		var serializer = new XmlSerializer (typeof(QuestProgressContainer));
