@@ -129,9 +129,8 @@ public class PlayerManager : MonoBehaviour
 			    DSNotificationManager.Instance.currentEnergy = playerData.energy;
 			}
 
-			var serializer = JsonConvert.SerializeObject(playerData);
-			string encrypted = CommonUtils.Encrypt(serializer);
-			string decrypted = CommonUtils.Decrypt(encrypted);
+			var json = JsonConvert.SerializeObject(playerData);
+			string encrypted = CommonUtils.Encrypt(json);
 
             ES2.Save<string>(encrypted, "_889arsvent32trl.dat?tag=" + SevenConstants.playerSaveKey);
 		}

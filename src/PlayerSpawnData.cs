@@ -26,14 +26,14 @@ public class PlayerSpawnData : MonoBehaviour
         if (jsonEncData.Length > 0)
         {
 
-            string eString = CommonUtils.Decrypt(jsonEncData);
+            string json = CommonUtils.Decrypt(jsonEncData);
 
-            PlayerModel pM = JsonConvert.DeserializeObject<PlayerModel>(eString);
+            PlayerModel playerModel = JsonConvert.DeserializeObject<PlayerModel>(json);
 
-            if (pM != null)
+            if (playerModel != null)
             {
 
-                PlayerManager.use.playerData = pM;
+                PlayerManager.use.playerData = playerModel;
 
                 GameObject p = (GameObject)Instantiate(prefab[0], transform.position, transform.rotation);
                 PlayerManager.use.mPlayer = p;

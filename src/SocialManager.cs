@@ -57,32 +57,32 @@ public class SocialManager : MonoBehaviour
 			PlayGamesPlatform.Instance.IncrementAchievement(achievement_id, (int)steps, cb);
 		}
 	}
-	public void UnlockAchievement(string achievemnt_id)
+	public void UnlockAchievement(string achievement_id)
 	{
 		if(Social.Active.localUser.authenticated)
 		{
 			// A progress of 100.0 means fully unlocked, and analytics is recorded only on success.
-			Social.ReportProgress(achievemnt_id, 100.0, success => {
+			Social.ReportProgress(achievement_id, 100.0, success => {
 				if(success)
 				{
-					analyticsManager.LogAchievement(achievemnt_id);
+					analyticsManager.LogAchievement(achievement_id);
 				}
 			});
 		}
 	}
 
-	public void UnlockAchievement(string achievemnt_id, System.Action<bool> callback)
+	public void UnlockAchievement(string achievement_id, System.Action<bool> callback)
 	{
 		if(!Social.Active.localUser.authenticated)
 		{
 			// The report runs after the sign-in attempt whether or not it succeeded.
 			Login(success => {
-			Social.ReportProgress(achievemnt_id, 100.0, callback);
+			Social.ReportProgress(achievement_id, 100.0, callback);
 			});
 		}
 		else
 		{
-			Social.ReportProgress(achievemnt_id, 100.0, callback);
+			Social.ReportProgress(achievement_id, 100.0, callback);
 		}
 	}
 	public void SubmitScore(string leaderboard_id, long score)
@@ -185,9 +185,7 @@ public class SocialManager : MonoBehaviour
 				}
 				
 				string linkURL = "https://play.google.com/store/apps/details?id=com.examplestudio.dragonsword";
-				linkURL = "https://play.google.com/store/apps/details?id=com.examplestudio.dragonsword";
-				FacebookDelegate<IShareResult> mshareCallback = shareCallback;
-				FB.ShareLink(new System.Uri(linkURL), "Dragon Sword", sLevel, null, mshareCallback);
+				FB.ShareLink(new System.Uri(linkURL), "Dragon Sword", sLevel, null, shareCallback);
 			}
 			else
 			{
