@@ -23,7 +23,7 @@ public class DSNotificationManager : MonoBehaviour
 	}
 
 	private string timeStampKey = "energy_regen_ts_key";
-	private string eneryRegenProgressKey = "energy_regen_progress_ts_key";
+	private string energyRegenProgressKey = "energy_regen_progress_ts_key";
 
 	void Awake()
 	{
@@ -45,8 +45,8 @@ public class DSNotificationManager : MonoBehaviour
 	{
 		// A missing toggle counts as on (default 1), and any other stored value turns scheduling
 		// off.
-		int ON_OFF = PlayerPrefs.GetInt(SevenConstants.SETTING_NOTIF_TOGGLE, 1);
-		if(ON_OFF == 1)
+		int notifSetting = PlayerPrefs.GetInt(SevenConstants.SETTING_NOTIF_TOGGLE, 1);
+		if(notifSetting == 1)
 		{
 			if(PlayerPrefs.HasKey(timeStampKey) && _currentEnergy < SevenConstants.MAX_ENERGY_ALLOWED)
 			{

@@ -93,8 +93,7 @@ public class ParticleBaseController : MonoBehaviour
 	void FixedUpdate ()
 	{	
 		if (this.GetComponent<Rigidbody> ().velocity.magnitude < m_MaxSpeed) {
-			float val = ParticleForce;
-			this.GetComponent<Rigidbody> ().AddForce (transform.rotation * Vector3.right * (val * m_Force));
+			this.GetComponent<Rigidbody> ().AddForce (transform.rotation * Vector3.right * (ParticleForce * m_Force));
 		}
 	}
 

@@ -64,7 +64,7 @@ public class UIInventoryGridScript : MonoBehaviour {
 			}
 			else
 			{
-				GameObject go = NGUITools.AddChild(this.gameObject,uigrid_item_blank_prefab);
+				NGUITools.AddChild(this.gameObject,uigrid_item_blank_prefab);
 			}
 
 		}

@@ -92,36 +92,36 @@ public class UISkillTreeManager : MonoBehaviour {
 
 	void PopulateTalentData(int id, Skill skill)
 	{
-		UITalentButton tnbtn = null;
+		UITalentButton talentButton = null;
 
 		switch(id)
 		{
 		case 0:
-			tnbtn = slotAction1;
+			talentButton = slotAction1;
 			break;
 
 		case 1:
-			tnbtn = slotAction2;
+			talentButton = slotAction2;
 			break;
 
 		case 2:
-			tnbtn = slotPassive1;
+			talentButton = slotPassive1;
 			break;
 
 		case 3:
-			tnbtn = slotPassive2;
+			talentButton = slotPassive2;
 			break;
 
 		case 4:
-			tnbtn = slotPassive3;
+			talentButton = slotPassive3;
 			break;
 
 		}
 
-		if(tnbtn != null)
+		if(talentButton != null)
 		{
-			tnbtn.icon.spriteName = skill.skill_sprite;
-			tnbtn.label.text = skill.skill_name;
+			talentButton.icon.spriteName = skill.skill_sprite;
+			talentButton.label.text = skill.skill_name;
 		}
 
 

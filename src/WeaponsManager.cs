@@ -92,12 +92,12 @@ public class WeaponsManager : MonoBehaviour {
 		for (int i = 0; i < weaponsDropRate.Length; i++)
 		{
 			// Keys start at 1 because the weights leave out the default weapon.
-			wshufflebag[(float)(i+1)] = weaponsDropRate[i];
+			wshufflebag[i+1] = weaponsDropRate[i];
 		}
 
 		for (int i = 0; i < randomItemTypeDropRate.Length; i++)
 		{
-			wshufflebagDropType[(float)i] = randomItemTypeDropRate[i];
+			wshufflebagDropType[i] = randomItemTypeDropRate[i];
 		}
 	}
 
@@ -112,28 +112,28 @@ public class WeaponsManager : MonoBehaviour {
             socialManager = FindObjectOfType<SocialManager>();
         }
 
-		int n = (int)thebag.Next();
+		int dropType = (int)thebag.Next();
 
-		switch(n)
+		switch(dropType)
 		{
 			case 0:
 				thebag = urand.ShuffleBag(wshufflebag);
 				
-				// ww is both the saved collection id and the WeaponList index in rewardsSequence.
-				int ww = (int)thebag.Next();
+				// weaponId is both the saved collection id and the WeaponList index in rewardsSequence.
+				int weaponId = (int)thebag.Next();
 
 				// If the collection is null, nothing is saved but the chest sequence still plays.
-				if (SceneManager.instance.playerData.collected_weapons != null && !SceneManager.instance.IsInPlayerWeaponsCollection(ww))
+				if (SceneManager.instance.playerData.collected_weapons != null && !SceneManager.instance.IsInPlayerWeaponsCollection(weaponId))
 				{
 					Debug.Log("Saving new weapon...");
-					SceneManager.instance.playerData.collected_weapons.Add(ww);
+					SceneManager.instance.playerData.collected_weapons.Add(weaponId);
 					SceneManager.instance.isPlayerDataDirty = true;
 					SceneManager.instance.SavePlayerData();
 				}
 				else Debug.Log("Is already in your weapon collection.");
 
 				// Start sequence
-				StartCoroutine(rewardsSequence(ww));
+				StartCoroutine(rewardsSequence(weaponId));
 				break;
 
 			case 1:
